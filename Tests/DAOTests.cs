@@ -33,6 +33,12 @@ namespace Tests
         public void AutomotrizConsultaListsTheSeededMakers()
         {
             Assert.Contains(AutomotrizDAO.Consulta(), a => a.AutomotrizID == 2 && a.Nombre == "Toyota");
+
+            // More calls than the pool's 100 connections: each call must give back all it opens.
+            for (int call = 0; call < 100; call++)
+            {
+                AutomotrizDAO.Consulta();
+            }
         }
 
         [Fact]
@@ -47,6 +53,11 @@ namespace Tests
             Assert.Equal(199999.5f, listed.Precio);
             Assert.Equal("Toyota", listed.Automotriz.Nombre);
             Assert.Contains(AutoDAO.Consulta(), a => a.AutoID == corolla && a.Marca == "Corolla");
+
+            for (int call = 0; call < 100; call++)
+            {
+                AutoDAO.Consulta();
+            }
         }
 
         [Fact]

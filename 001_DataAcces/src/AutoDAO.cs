@@ -19,7 +19,7 @@ namespace DataAcces
 
             Auto auto = null;
 
-            DBConnection.Open();
+            DBConnection.Close(DBConnection.Open());
 
             while (Reader.Read())
             {
@@ -66,7 +66,7 @@ namespace DataAcces
             parameter[2].Value = auto.Precio;
 
             SqlCmd.Parameters.AddRange(parameter);
-            SqlCmd.ExecuteReader();
+            SqlCmd.ExecuteNonQuery();
 
             int autoID = int.Parse(SqlCmd.Parameters["@autoID"].Value.ToString());
 

@@ -19,7 +19,7 @@ namespace DataAcces
 
             Automotriz automotriz = null;
 
-            DBConnection.Open();
+            DBConnection.Close(DBConnection.Open());
 
             while (Reader.Read())
             {

@@ -31,6 +31,7 @@ namespace DataAcces
 
             SqlCmd.Parameters.AddRange(parameter);
             SqlDataReader reader = SqlCmd.ExecuteReader();
+            reader.Close();
 
             int inventarioId = int.Parse(SqlCmd.Parameters["@inventarioID"].Value.ToString());
 
