@@ -30,8 +30,7 @@ namespace DataAcces
             parameter[3].Value = inventario.Cantidad;
 
             SqlCmd.Parameters.AddRange(parameter);
-            SqlDataReader reader = SqlCmd.ExecuteReader();
-            reader.Close();
+            SqlCmd.ExecuteNonQuery();
 
             int inventarioId = int.Parse(SqlCmd.Parameters["@inventarioID"].Value.ToString());
 
