@@ -50,11 +50,9 @@ namespace DataAcces
 
 
             SqlParameter[] parameter = new SqlParameter[3];
-           SqlParameter parameter1 = new SqlParameter();  
-
-            parameter1 = new SqlParameter("@autoID", SqlDbType.Int);
-            parameter1.Direction = ParameterDirection.Output;
-            SqlCmd.Parameters.Add(parameter1);  
+            SqlParameter autoIDParameter = new SqlParameter("@autoID", SqlDbType.Int);
+            autoIDParameter.Direction = ParameterDirection.Output;
+            SqlCmd.Parameters.Add(autoIDParameter);
 
             parameter[0] = new SqlParameter("@marca", SqlDbType.NVarChar, 50);
             parameter[0].Value = auto.Marca;

@@ -12,9 +12,9 @@ namespace DataAcces
         {
             SqlCommand SqlCmd = new SqlCommand("dbo.spInsertAutoAlInventario", DBConnection.Open());
             SqlCmd.CommandType = CommandType.StoredProcedure;
-            SqlParameter parameter1 = new SqlParameter("@inventarioID", SqlDbType.Int);
-            parameter1.Direction = ParameterDirection.Output;
-            SqlCmd.Parameters.Add(parameter1);
+            SqlParameter inventarioIDParameter = new SqlParameter("@inventarioID", SqlDbType.Int);
+            inventarioIDParameter.Direction = ParameterDirection.Output;
+            SqlCmd.Parameters.Add(inventarioIDParameter);
             SqlParameter[] parameter = new SqlParameter[4];
 
             parameter[0] = new SqlParameter("@autoID", SqlDbType.Int);
