@@ -1,6 +1,6 @@
 // Stand-in for SQL Server, for trying and testing the DAOs where no SQL Server can be had.
 // It speaks enough TDS for System.Data.SqlClient on 127.0.0.1 and runs the project's own T-SQL
-// script (001_DataAcces/sql/Automotriz.sql) on an in-memory SQLite database.
+// script (DataAcces/sql/Automotriz.sql) on an in-memory SQLite database.
 // Start: dotnet run --project stubs/SqlServer -- <script> <port>
 namespace Stubs
 {
