@@ -19,8 +19,6 @@ namespace DataAcces
 
             Auto auto = null;
 
-            DBConnection.Close(DBConnection.Open());
-
             while (Reader.Read())
             {
                 auto = new Auto();

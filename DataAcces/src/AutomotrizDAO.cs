@@ -19,8 +19,6 @@ namespace DataAcces
 
             Automotriz automotriz = null;
 
-            DBConnection.Close(DBConnection.Open());
-
             while (Reader.Read())
             {
                 automotriz = new Automotriz();
